@@ -84,7 +84,9 @@ public class AdsController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-
+        Fyber.With(appId).WithSecurityToken(securityToken).Start();
+        FirebaseMessaging.TokenReceived += OnTokenReceived;
+        FirebaseMessaging.MessageReceived += OnMessageReceived;
 
         RequestRewardBasedVideo();
         showBannerAd();
@@ -107,9 +109,21 @@ public class AdsController : MonoBehaviour {
 
     void OnEnable()
     {
+        FyberCallback.AdAvailable += OnAdAvailable;
+        FyberCallback.AdNotAvailable += OnAdNotAvailable;
+        FyberCallback.RequestFail += OnRequestFail;
+        FyberCallback.AdStarted += OnAdStarted;
+        FyberCallback.AdFinished += OnAdFinished;
+        FyberCallback.NativeError += OnNativeExceptionReceivedFromSDK;
     }
 
     void OnDisable(){
+        FyberCallback.AdAvailable -= OnAdAvailable;
+        FyberCallback.AdNotAvailable -= OnAdNotAvailable;
+        FyberCallback.RequestFail -= OnRequestFail;
+        FyberCallback.AdStarted -= OnAdStarted;
+        FyberCallback.AdFinished -= OnAdFinished;
+        FyberCallback.NativeError -= OnNativeExceptionReceivedFromSDK;
     }
 
     public void OnNativeExceptionReceivedFromSDK(string message){
@@ -224,7 +238,7 @@ public class AdsController : MonoBehaviour {
 
         if (adsEnabled) {
             if (retries == MAX_PLAYS - 1 || levels == MAX_PLAYS - 1) {
-                RequestInterstitial();
+                RequestInterstitial2();
             }
             else if (retries >= MAX_PLAYS || levels >= MAX_PLAYS) {
 
@@ -234,7 +248,7 @@ public class AdsController : MonoBehaviour {
                     levels = 0;
                     retries = 0;
                 } else {
-                    this.RequestInterstitial ();
+                    this.RequestInterstitial2 ();
                 }
             }
         }
@@ -271,7 +285,7 @@ public class AdsController : MonoBehaviour {
     {
         CallBackFunction = NewCallBackFunction;
         requestingRewardedAd = true;
-        RequestRewardBasedVideo();
+        RequestRewardBasedVideo2();
     }
 
     private void RequestBanner()
@@ -303,6 +317,13 @@ public class AdsController : MonoBehaviour {
 
         if (!rewardBasedEventHandlersSet)
         {
+            this.mRewardedBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
+            this.mRewardedBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
+            this.mRewardedBasedVideo.OnAdOpening += HandleRewardBasedVideoOpened;
+            this.mRewardedBasedVideo.OnAdStarted += HandleRewardBasedVideoStarted;
+            this.mRewardedBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+            this.mRewardedBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+            this.mRewardedBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
             rewardBasedEventHandlersSet = true;
         }
 
