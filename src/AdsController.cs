@@ -443,6 +443,7 @@ public class AdsController : MonoBehaviour {
         else
         {
             MonoBehaviour.print("Interstitial is not ready yet.");
+            interstitial.Destroy();
             RequestInterstitial();
         }
     }

@@ -128,6 +128,12 @@ namespace GoogleMobileAds.Api {
 				Console.WriteLine("AdMob: interstitial " + adUnitId + " shown");
 			loaded = false;
 		}
+
+		public void Destroy()
+		{
+			loaded = false;
+			Console.WriteLine("AdMob: interstitial " + adUnitId + " destroyed");
+		}
 	}
 
 	public class RewardBasedVideoAd {
