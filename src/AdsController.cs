@@ -134,13 +134,12 @@ public class AdsController : MonoBehaviour {
 
         if (ad.AdFormat == FyberPlugin.AdFormat.BANNER)
         {
-            FyberPlugin.BannerAd tempBanner = ad as FyberPlugin.BannerAd;
-           bannerAd = tempBanner;
+            bannerAd = ad as FyberPlugin.BannerAd;
           bannerAd.Start();
         }
 
         if (ad.AdFormat == AdFormat.INTERSTITIAL) {
-            this.interstitialAd = (FyberPlugin.Ad) ad;
+            this.interstitialAd = ad;
             this.requestingInterstitial = false;
         }
 
