@@ -407,11 +407,11 @@ public class AdsController : MonoBehaviour {
     {
         string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
-        AdRequest Test_request = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
         BannerView bannerBottomView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
         // Load a banner ad.
-        bannerBottomView.LoadAd(Test_request);
+        bannerBottomView.LoadAd(request);
     }
 
     void OnInitComplete()
